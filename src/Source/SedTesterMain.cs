@@ -344,7 +344,7 @@ namespace SedTester
 				if (c == '"') {
 					sb.Append('\\', backslashes * 2 + 1);
 				} else {
-					sb.Append('\\', backslashes);
+					sb.Append('\\', Program.IsRunningOnUnix() ? backslashes * 2 : backslashes);
 				}
 				backslashes = 0;
 				sb.Append(c);
