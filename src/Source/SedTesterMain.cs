@@ -38,7 +38,7 @@ namespace SedTester
 		private static string EXPR_GROUP_OPEN = "{";
 		private static string EXPR_GROUP_CLOSE = "}";
 		private static string REGEX_NUMERIC_OR_LAST = @"^(\$|\d+)";
-		private static string REGEX_NUMERIC_OR_DOT = @"^(\.|\d+)";
+		private static string REGEX_NUMERIC_OR_DOT = @"^([\d\.]+)";
 		private static string REGEX_NUMERIC = @"^(\d+)";
 		private static string REGEX_LABEL = @"^([a-zA-Z_][a-zA-Z_0-9]*)";
 		private static string REGEX_CHARACTERS = @"[a-zA-Z0-9\-\._!@#~$%^&\(\)\+]";
