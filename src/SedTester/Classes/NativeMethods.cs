@@ -15,7 +15,7 @@ namespace SedTester.Classes
         [DllImport("user32", EntryPoint = "RegisterWindowMessage")]
         public static extern uint RegisterWindowMessage(string message);
 
-        public NativeMethods()
+        static NativeMethods()
         {
             if (Program.IsRunningOnWindows())
             {
