@@ -522,11 +522,20 @@ namespace SedTester
 
 		private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start("https://www.gnu.org/software/sed/manual/sed.html");
+			openLink("https://www.gnu.org/software/sed/manual/sed.html");
 		}
 		private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start("http://sedtester-home.example/wb/pages/software/sedtester.php");
+			openLink("http://sedtester-home.example/wb/pages/software/sedtester.php");
+		}
+		/// <summary>Opens the address in the web browser; mono no longer hands an address to the desktop's opener itself.</summary>
+		private static void openLink(string url)
+		{
+			if (Program.IsRunningOnUnix()) {
+				Process.Start("xdg-open", url);
+			} else {
+				Process.Start(url);
+			}
 		}
 
 		/// <summary>Outputs a description of each item in the expression.</summary>
