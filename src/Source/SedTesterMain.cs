@@ -382,13 +382,13 @@ namespace SedTester
 				{
 					p.Start();
 					if(debugLevel == 1) { resultText.Text += "Started\n"; }
+					p.BeginOutputReadLine();
 
 					p.StandardInput.WriteLine(sourceText.Text.Replace("\r", ""));
 					p.StandardInput.Flush();
 					p.StandardInput.Close();
 					
 					if(debugLevel == 1) { resultText.Text += "Sent input: '" + sourceText.Text + "'\n"; }
-					p.BeginOutputReadLine();
 					stdError = p.StandardError.ReadToEnd();
 					if(debugLevel == 1) { resultText.Text += "Start waiting..."; }
 					p.WaitForExit();

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -66,6 +67,22 @@ namespace SedTester.Tests
                 Assert.Equal("", w.Result);
                 w.Find<CheckBox>("cbExtRegex").Checked = true;
                 Assert.Equal("X\nX", w.Result);
+            }
+        }
+
+        [Fact]
+        public void Check_ReadsSedsOutputWhileWritingALargeInput()
+        {
+            // Some 190 KB, more than the pipes to and from sed hold; a sed still running after 20 s is killed
+            String input = String.Concat(Enumerable.Repeat(new String('b', 63) + "\n", 3000));
+            using (MainWindow w = new MainWindow())
+            {
+                w.Find<TextBox>("sourceText").Text = input;
+                using (new System.Threading.Timer(_ => { foreach (Process sed in Process.GetProcessesByName("sed")) { sed.Kill(); } }, null, 20000, System.Threading.Timeout.Infinite))
+                {
+                    w.Check("y/b/B/");
+                }
+                Assert.Equal(input.Replace('b', 'B').TrimEnd('\n'), w.Result);
             }
         }
 
