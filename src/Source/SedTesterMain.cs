@@ -696,8 +696,8 @@ namespace SedTester
 								do
 								{
 									tmppos = expr.IndexOf(delimit_cc, tmppos + looppos);
-									looppos += 1;
-								} while ((tmppos > curpos) && (tmppos < expr.Length) && (expr.Substring(tmppos-1, 1).Equals(@"\")));
+									looppos = 1;
+								} while ((tmppos > curpos) && (tmppos < expr.Length) && ((tmppos - expr.Substring(0, tmppos).TrimEnd('\\').Length) % 2 == 1));
 								
 								// Use substring of current position upto calculated pos
 								string regex = expr.Substring(curpos, tmppos - curpos);
@@ -793,8 +793,8 @@ namespace SedTester
 									do
 									{
 										tmppos = expr.IndexOf(delimit_cc, tmppos + looppos);
-										looppos += 1;
-									} while ((tmppos > curpos) && (tmppos < expr.Length) && (expr.Substring(tmppos-1, 1).Equals(@"\")));
+										looppos = 1;
+									} while ((tmppos > curpos) && (tmppos < expr.Length) && ((tmppos - expr.Substring(0, tmppos).TrimEnd('\\').Length) % 2 == 1));
 
 									// regex
 									string regex = expr.Substring(curpos, tmppos - curpos);
@@ -807,8 +807,8 @@ namespace SedTester
 									do
 									{
 										tmppos = expr.IndexOf(delimit_cc, tmppos + looppos);
-										looppos += 1;
-									} while ((tmppos > curpos) && (tmppos < expr.Length) && (expr.Substring(tmppos-1, 1).Equals(@"\")));
+										looppos = 1;
+									} while ((tmppos > curpos) && (tmppos < expr.Length) && ((tmppos - expr.Substring(0, tmppos).TrimEnd('\\').Length) % 2 == 1));
 									
 									// replace
 									string replace = expr.Substring(curpos, tmppos - curpos);
@@ -849,8 +849,8 @@ namespace SedTester
 									do
 									{
 										tmppos = expr.IndexOf(delimit_cc, tmppos + looppos);
-										looppos += 1;
-									} while ((tmppos > curpos) && (tmppos < expr.Length) && (expr.Substring(tmppos-1, 1).Equals(@"\")));
+										looppos = 1;
+									} while ((tmppos > curpos) && (tmppos < expr.Length) && ((tmppos - expr.Substring(0, tmppos).TrimEnd('\\').Length) % 2 == 1));
 
 									string src = expr.Substring(curpos, tmppos - curpos);
 									setExplainLine(curline, lastindent, "<src-chars> : " + src, "");
@@ -862,8 +862,8 @@ namespace SedTester
 									do
 									{
 										tmppos = expr.IndexOf(delimit_cc, tmppos + looppos);
-										looppos += 1;
-									} while ((tmppos > curpos) && (tmppos < expr.Length) && (expr.Substring(tmppos-1, 1).Equals(@"\")));
+										looppos = 1;
+									} while ((tmppos > curpos) && (tmppos < expr.Length) && ((tmppos - expr.Substring(0, tmppos).TrimEnd('\\').Length) % 2 == 1));
 
 									string dst = expr.Substring(curpos, tmppos - curpos);
 									setExplainLine(curline, lastindent, "<dst-chars> : " + dst, "");

@@ -27,6 +27,7 @@ namespace SedTester.Tests
         [InlineData("/abc/Id", "Line-Select:\n  <regex> : abc\n  regex-flag : I\n")]
         [InlineData(@"\%x%d", "  <regex> : x\n")]
         [InlineData(@"/a\/b/d", @"  <regex> : a\/b")]
+        [InlineData(@"/a\/\//d", "  <regex> : a\\/\\/\n")]
         [InlineData("/x/!p", "  regex-flag : ! [Negated!]\n")]
         public void Explain_AddressesAndRegexSelects(String expression, String expected)
         {
@@ -36,6 +37,9 @@ namespace SedTester.Tests
         [Theory]
         [InlineData("s|a|b|2g", "cmd: s/<regex>/<replace>/<flags> : substitute <regex> by <replace>, applying optional flags, separator set on first use\n"
             + "  separator : |\n  <regex>   : a\n  <replace> : b\n  <flags>   : 2g")]
+        [InlineData(@"s/a\/\//\/\//", "  <regex>   : a\\/\\/\n  <replace> : \\/\\/\n  <flags>   : ")]
+        [InlineData(@"y/\/\//\/\//", "  <src-chars> : \\/\\/\n  <dst-chars> : \\/\\/")]
+        [InlineData(@"s/a\\/\\/g", "  <regex>   : a\\\\\n  <replace> : \\\\\n  <flags>   : g")]
         [InlineData("y/abc/xy/", "  separator   : / (default)\n  <src-chars> : abc\n  <dst-chars> : xy\n  source-length != dest-length!")]
         [InlineData("a foo", "  text :  foo")]
         [InlineData("i\\\nfirst\\\nsecond", "cmd: i\\<text>[\\<moretext>] : insert text immediately, opt. multi-line text\n  text : first\n         second")]
