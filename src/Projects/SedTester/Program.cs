@@ -26,7 +26,7 @@ namespace SedTester
             else
             {
                 // Send notice to the window with the mutex so it knows to show itself
-                if (Classes.NativeMethods.WM_SHOWME != 0xFFFF)
+                if (NativeMethods.WM_SHOWME != 0xFFFF)
                 {
                     NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, NativeMethods.WM_SHOWME, IntPtr.Zero, IntPtr.Zero);
                 }

@@ -620,8 +620,8 @@ namespace SedTester
 								while((curpos < expr.Length) && ("\t ".IndexOf(expr.Substring(curpos, 1).ToCharArray()[0]) > -1)) { curpos++; }
 								cc = expr.Substring(curpos, 1);
 
-								int firstMatch = 0;
-								if(!(addrs).Equals("") && System.Int32.TryParse(addrs, out firstMatch) && int.Parse(addrs).Equals(0) && cc.Equals(EXPR_ADDR_RANGESEPARATOR))
+								int firstAddress = 0;
+								if(!addrs.Equals("") && System.Int32.TryParse(addrs, out firstAddress) && firstAddress.Equals(0) && cc.Equals(EXPR_ADDR_RANGESEPARATOR))
 								{
 									curpos++;
 									cc = expr.Substring(curpos, 1);
@@ -920,7 +920,7 @@ namespace SedTester
 									string lnbr = GetANumeric(expr.Substring(curpos));
 									if(lnbr.Length > 0) {
 										lastindent += indentSize;
-										int lint = 0; setExplainLine(curline, lastindent, "wrap-column : " + lnbr + ((System.Int32.TryParse(lnbr, out lint) && int.Parse(lnbr).Equals(0)) ? " (not wrapped)" : ""), "");
+										int wrapColumn = 0; setExplainLine(curline, lastindent, "wrap-column : " + lnbr + ((System.Int32.TryParse(lnbr, out wrapColumn) && wrapColumn.Equals(0)) ? " (not wrapped)" : ""), "");
 										curline += 1;
 										curpos += lnbr.Length;
 										lastindent -= indentSize;
