@@ -817,13 +817,13 @@ namespace SedTester
 									tmppos++;
 									curpos = tmppos;
 									
-									int tmppos2 = curpos;
+									int groupClose = curpos;
 									tmppos = expr.IndexOf(EXPR_SEPARATOR, tmppos);
-									tmppos2 = expr.IndexOf(EXPR_GROUP_CLOSE, tmppos2);
-									if( tmppos2 > -1 ) {
-										if((tmppos > -1 && tmppos2 < tmppos)
+									groupClose = expr.IndexOf(EXPR_GROUP_CLOSE, groupClose);
+									if( groupClose > -1 ) {
+										if((tmppos > -1 && groupClose < tmppos)
 												|| tmppos == -1) {
-											tmppos = tmppos2;
+											tmppos = groupClose;
 										}
 									}
 									if(tmppos < curpos) { tmppos = expr.Length; };
@@ -952,26 +952,26 @@ namespace SedTester
 									string cmd = "";
 									if(curpos < expr.Length)
 									{
-										int tmp = curpos;
-										int tmp2 = curpos;
-										int tmp3 = curpos;
-										tmp = expr.IndexOf(EXPR_SEPARATOR, tmp);
-										tmp2 = expr.IndexOf(EXPR_GROUP_CLOSE, tmp2);
-										tmp3 = expr.IndexOf(EXPR_GROUP_OPEN, tmp3);
-										if( tmp3 > -1 ) {
-											if((tmp2 > -1 && tmp3 < tmp2)
-													|| tmp2 == -1) {
-												tmp2 = tmp3;
+										int cmdEnd = curpos;
+										int nextBrace = curpos;
+										int groupOpen = curpos;
+										cmdEnd = expr.IndexOf(EXPR_SEPARATOR, cmdEnd);
+										nextBrace = expr.IndexOf(EXPR_GROUP_CLOSE, nextBrace);
+										groupOpen = expr.IndexOf(EXPR_GROUP_OPEN, groupOpen);
+										if( groupOpen > -1 ) {
+											if((nextBrace > -1 && groupOpen < nextBrace)
+													|| nextBrace == -1) {
+												nextBrace = groupOpen;
 											}
 										}
-										if( tmp2 > -1 ) {
-											if((tmp > -1 && tmp2 < tmp)
-													|| tmp == -1) {
-												tmp = tmp2;
+										if( nextBrace > -1 ) {
+											if((cmdEnd > -1 && nextBrace < cmdEnd)
+													|| cmdEnd == -1) {
+												cmdEnd = nextBrace;
 											}
 										}
-										if(tmp < curpos) { tmp = expr.Length; /* assume cmd */ }
-										cmd = expr.Substring(curpos, tmp - curpos).Trim();
+										if(cmdEnd < curpos) { cmdEnd = expr.Length; /* assume cmd */ }
+										cmd = expr.Substring(curpos, cmdEnd - curpos).Trim();
 										curpos += cmd.Length;
 									}
 									lastindent += indentSize;
