@@ -90,6 +90,7 @@ namespace SedTester.Tests
 
                 File.WriteAllText(file, "<SedTesterSettings><SplitLeft>wide</SplitLeft>");
                 Assert.ThrowsAny<InvalidOperationException>(() => SedTesterSettings.Load(file));
+                SedTesterSettings.Save(saved, file); // the failed load left the file free to write
             }
             finally
             {

@@ -12,9 +12,10 @@ namespace SedTester.Classes
             XmlSerializer s = new XmlSerializer(settings.GetType(),
                                     new XmlRootAttribute(SedTesterSettings.XML_SETTINGS_ROOT_ATTRIBUTE));
 
-            FileStream fs = new FileStream(settingsFile, FileMode.Open);
-            settings = (SedTesterSettings)s.Deserialize(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(settingsFile, FileMode.Open))
+            {
+                settings = (SedTesterSettings)s.Deserialize(fs);
+            }
 
             return settings;
         }
