@@ -46,6 +46,7 @@ namespace SedTester.Tests
         [InlineData("q 5", "  exit-code : 5")]
         [InlineData("l 0", "  wrap-column : 0 (not wrapped)")]
         [InlineData("r in.txt", "  filename : in.txt")]
+        [InlineData("r \"a b\";p", "  filename : a b\n; <cmd-separator>\ncmd: p : print pattern space to stdout (usually combined with -n option)")]
         [InlineData("e echo hi", "  command : echo hi")]
         [InlineData("b end", "cmd: b [label] : branch to label or start next cycle\n  label : end")]
         [InlineData("v 4.2", "cmd: v <version> : require sed to have version <version> or newer, breaks otherwise\n  version : 4.2")]

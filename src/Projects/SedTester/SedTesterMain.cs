@@ -937,11 +937,12 @@ namespace SedTester
 									if(curpos >= expr.Length) {
 										break;
 									}
-									string ffname = GetAFilename(expr.Substring(curpos));
+									int ffnameLength;
+									string ffname = GetAFilename(expr.Substring(curpos), out ffnameLength);
 									lastindent += indentSize;
 									setExplainLine(curline, lastindent, "filename : " + ffname, "");
 									curline += 1;
-									curpos += ffname.Length;
+									curpos += ffnameLength;
 									lastindent -= indentSize;
 								break;
 
@@ -1096,7 +1097,7 @@ namespace SedTester
 			}
 			return match;
 		}
-		private string GetAFilename(string toparse)
+		private string GetAFilename(string toparse, out int consumed)
 		{
 			string match = "";
 			int i = 0;
@@ -1108,7 +1109,6 @@ namespace SedTester
 					{
 						if( toparse.Substring(i,1).Equals(inquotechar) ) {
 							inquote = false;
-							i++;
 						} else {
 							match += toparse.Substring(i,1);
 						}
@@ -1121,9 +1121,10 @@ namespace SedTester
 				} else if(Regex.Match(toparse.Substring(i,1), REGEX_CHARACTERS).Success) {
 					match += toparse.Substring(i,1);
 				} else {
-					i = toparse.Length;
+					break;
 				}
 			}
+			consumed = i;
 
 			return match;
 		}
